@@ -106,11 +106,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour
         iTween.ScaleFrom(rateUsButton, iTween.Hash("x", 0, "y", 0, "z", 0, "Time", 0.6f, "isLocal", true, "ignoretimescale", true));
     }
 
-    /// <summary>
-    /// Unity only calls OnDestroy with a capital O, so this method is not run by the engine on
-    /// destroy.
-    /// </summary>
-    void onDestroy()
+    void OnDestroy()
     {
         if (Application.loadedLevelName.Equals("Football_Match"))
         {
