@@ -259,7 +259,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         // into the fight.
         iTween.Stop();
         PlayerNewPosition = null;
-        if (AdConstants.shouldBannerShowInMatch == 1)
+        if (AdConstants.shouldBannerShowInMatch == 1 && GameObject.FindGameObjectWithTag("UI") != null)
         {
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().HideBannerAd();
         }
