@@ -41,7 +41,11 @@ public class AlertDialogManager : MonoBehaviour
         // Without subscribers the button only closes the dialog and clears the unlock flag.
         if (AlertDialogConfirmButtonClicked != null)
         {
-            AlertDialogConfirmButtonClicked();
+            // Cleared before the call, as closing does, so the action never fires on a later
+            // dialog; one that the action itself attaches stays.
+            OnClickEvent confirm = AlertDialogConfirmButtonClicked;
+            AlertDialogConfirmButtonClicked = null;
+            confirm();
         }
         Destroy(transform.root.gameObject);
     }
