@@ -89,12 +89,7 @@ public class SoundEffectManager : MonoBehaviour {
 
     public void stopHeartBeatSound()
     {
-        // With sound off this returns without stopping, so a heartbeat started earlier keeps
-        // playing.
-        if (ControllerScript.isSoundOn())
-        {
-            heartBeatSound.Stop();
-        }
+        heartBeatSound.Stop();
     }
 
     public void playPlayerDeathSound()
