@@ -83,6 +83,8 @@ public class JobTests
         Assert.Equal(1, confirmed);
         Assert.False(GameConstants.isUnlockLevelDialog);
         Assert.True(dialog == null);
+        OpenAlert("Confirmed already", false).okButtonClicked();
+        Assert.Equal(1, confirmed);
 
         dialog = OpenAlert("Again", true);
         Assert.True(dialog.closeButton != null);
@@ -318,5 +320,12 @@ public class JobTests
         Assert.Equal("StoryModeOpeningScreen", UFE.currentScreen);
         Assert.True(GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().bannerShowing);
         AdConstants.shouldBannerShowInMatch = 1;
+
+        // A scene without the ad object still starts the fight.
+        GameScene.Build();
+        GameObject.FindGameObjectWithTag("UI").SetActive(false);
+        Open(GameMode.VersusMode).nextMatchButtonClicked();
+        Host.Run(40);
+        Assert.Equal("FightScreen", UFE.currentScreen);
     }
 }
