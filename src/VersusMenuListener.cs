@@ -45,7 +45,7 @@ public class VersusMenuListener : MonoBehaviour {
         {
             // For other modes the enemy index is the current player index minus 10; for example
             // player 12 gives 2.
-            UFEBridgeScript.instance.enemyIndex = GameConstants.getCurrentPlayer() - 0 - 11 + 1;
+            UFEBridgeScript.instance.enemyIndex = GameConstants.getCurrentPlayer() - 10;
         }
         Debug.Log("Enemy Index:  " + UFEBridgeScript.instance.enemyIndex);
         // Both slots are cleared before selectMyPlayer and InstantiateEnemy fill them again, so
@@ -111,7 +111,7 @@ public class VersusMenuListener : MonoBehaviour {
 
     public void nextMatchButtonClicked()
     {
-        GameObject item = Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu")) as GameObject;
+        Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
         // The warm-up menu is created first, then this screen removes itself.
         Destroy(transform.root.gameObject);
     }
