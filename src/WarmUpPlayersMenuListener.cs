@@ -85,7 +85,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         Transform torso = SearchHierarchyForBone(player1.transform, "mixamorig:Spine");
         if (torso != null)
         {
-            mainCamera.GetComponent<CutSceneCamera>().target = (torso).transform;
+            mainCamera.GetComponent<CutSceneCamera>().target = torso;
             // Renaming the found bone stops a later search from matching it again.
             torso.name = "used";
         }
@@ -103,7 +103,6 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         mainCamera.fieldOfView = 45;
         mainCamera.nearClipPlane = 0.01f;
 
-        Animator Anim = player1.GetComponent<Animator>();
         Animator animator = player1.GetComponent<Animator>();
         if (animator == null)
         {
@@ -153,7 +152,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         Transform torso = SearchHierarchyForBone(player2.transform, "mixamorig:Spine");
         if (torso != null)
         {
-            mainCamera.GetComponent<CutSceneCamera>().target = (torso).transform;
+            mainCamera.GetComponent<CutSceneCamera>().target = torso;
         }
         else
         {
