@@ -6,11 +6,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, through the game's classes joined as the example joins them.
+/// One test per task of the game's scripts, through its classes joined as the example joins them.
 /// </summary>
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         GameScene.Build();
         Application.loadedLevelName = "";
